@@ -3,6 +3,10 @@ using UnityEngine;
 public class LevelSelectionScript : MonoBehaviour {
 
 	public GameObject [] lockImages;
+
+	void Start () {
+		setLockImage ();
+	}
 	
 	// Update is called once per frame
 	void Update () {

@@ -22,8 +22,8 @@ public class MenuScript : MonoBehaviour {
 
 	public void playBtnScript(){
 		GetComponent<AudioSource>().Play ();
-		// Scene 2 is also what the level buttons load.
-		Application.LoadLevel (2);
+		// Scene 1 is level selection.
+		Application.LoadLevel (1);
 		AdManager.showAdMob (); // show adMob
 	}
 	

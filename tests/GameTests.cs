@@ -53,6 +53,22 @@ public class GameTests {
 	}
 
 	[Fact]
+	public void PlayOpensLevelSelection () {
+		Run (0, "playBtnScript");
+		Assert.Equal (1, Application.loadedLevel);
+		Assert.Contains ("AdMob", Printed);
+	}
+
+	[Fact]
+	public void LocksShowTheSavedProgress () {
+		Run (1);
+		Assert.True (Shown ("Lock2") && Shown ("Lock5"));
+		PlayerPrefs.SetInt (levelDB, 3);
+		Run (1);
+		Assert.True (!Shown ("Lock2") && !Shown ("Lock3") && Shown ("Lock4"));
+	}
+
+	[Fact]
 	public void LevelButtonStartsItsLevelUnlessLocked () {
 		Run (1, "level3BtnScript");
 		Assert.True (Application.loadedLevel == 1 && Obj ("LevelSelection").GetComponent<AudioSource> ().isPlaying);
