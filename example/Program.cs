@@ -36,10 +36,10 @@ public class Game {
 		} else if (words [0] == "drive") {
 			Drive ();
 		} else {
-			Send (words [0], null);
+			Send (words [0]);
 		}
 		for (int i = 0; i < frames; i++) {
-			Send ("Update", null);
+			Send ("Update");
 			Input.keyDown = KeyCode.None;
 			if (Application.isLoadingLevel) Load (Application.loadedLevel);
 		}
@@ -54,7 +54,7 @@ public class Game {
 		objs ["Trigger" + (GlobalVariables.stopNum + 1)].BroadcastMessage ("OnTriggerStay", objs ["StopPoint"].GetComponent<Collider> ());
 	}
 
-	static void Send (string message, object value) {
+	static void Send (string message, object value = null) {
 		foreach (GameObject g in roots.ToArray ()) g.BroadcastMessage (message, value);
 	}
 
@@ -76,7 +76,7 @@ public class Game {
 		} else {
 			Level ();
 		}
-		Send ("Start", null);
+		Send ("Start");
 	}
 
 	// Scenes 2 and 3: the bus and three stops.

@@ -8,7 +8,9 @@ public class GameControllerScript : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-
+		if (GlobalVariables.isComplete) {
+			saveLevel ();
+		}
 	}
 
 	void saveLevel(){

@@ -36,12 +36,13 @@ public class MoveTowardBus : MonoBehaviour
         if(GlobalVariables.isWalk){
             // speed is in units per second.
             float step = speed * Time.deltaTime; // calculate distance to move
-            // Within one unit of the target the walker is removed, the brake released and the stop
-            // camera turned off.
+            // Within one unit of the target the walker is removed, walking ends, the brake is released
+            // and the stop camera turned off.
             if (Vector3.Distance(transform.position, target.transform.position) <= 1) // check distance to destroy the object
             {
                 Destroy(gameObject);
 				GlobalVariables.handBrake = 0;
+				GlobalVariables.isWalk = false;
 				disableStopCamera();
             }
             else

@@ -137,13 +137,14 @@ public class GameTests {
 	[Fact]
 	public void ArrowPointsAtTheNextStopUntilTheLast () {
 		Run (2, "frame 1");
-		Assert.InRange (Obj ("Arrow").transform.eulerAngles.y, 194, 195);
+		Transform arrow = Obj ("Arrow").transform;
+		Assert.InRange (arrow.eulerAngles.y, 194, 195);
 		stopNum = 1;
 		Game.Do ("frame 1");
-		Assert.InRange (Obj ("Arrow").transform.eulerAngles.y, 172, 174);
+		Assert.InRange (arrow.eulerAngles.y, 172, 174);
 		stopNum = 3;
 		Game.Do ("frame 1");
-		Assert.InRange (Obj ("Arrow").transform.eulerAngles.y, 172, 174);
+		Assert.InRange (arrow.eulerAngles.y, 172, 174);
 	}
 
 	[Fact]
@@ -156,18 +157,24 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void LastStopShowsTheBoyAtTheBus () {
-		stopNum = 2;
-		Run (2, "speed 4", "drive");
-		Assert.True (Shown ("Boy") && stopTime);
-		Assert.Equal (120, Obj ("Boy").transform.position.z);
-	}
-
-	[Fact]
 	public void PassengerWalksToTheBusAndBoards () {
 		Run (2, "speed 4", "drive");
 		Assert.Equal ("Walk", Obj ("Passenger1").GetComponent<Animator> ().state);
 		Game.Do ("frame 100");
-		Assert.True (isDestroy && !Obj ("Camera1").GetComponent<Camera> ().enabled);
+		Assert.True (isDestroy && !isWalk && handBrake == 0 && !Obj ("Camera1").GetComponent<Camera> ().enabled);
+		Vector3 waiting = Obj ("Passenger2").transform.position;
+		Game.Do ("frame 10");
+		Assert.Equal (waiting, Obj ("Passenger2").transform.position);
+	}
+
+	[Fact]
+	public void LastPassengerCompletesTheLevelAndOpensTheNext () {
+		Run (1, "level1BtnScript", "speed 4", "drive", "frame 300", "drive", "frame 300", "drive");
+		Assert.True (Shown ("Boy") && stopTime);
+		Assert.Equal (120, Obj ("Boy").transform.position.z);
+		Game.Do ("frame 300");
+		Assert.True (isComplete && PlayerPrefs.GetInt (levelDB, 1) == 2);
+		Run (0, "playBtnScript");
+		Assert.False (Shown ("Lock2"));
 	}
 }
