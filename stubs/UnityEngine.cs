@@ -99,8 +99,7 @@ namespace UnityEngine {
 		// Turns the forward axis, z, towards the point, with no roll.
 		public void LookAt (Vector3 point) {
 			double dx = point.x - position.x, dy = point.y - position.y, dz = point.z - position.z;
-			eulerAngles = new Vector3 (0, 0, 0);
-			Rotate (new Vector3 (Degrees (-Math.Atan2 (dy, Math.Sqrt (dx * dx + dz * dz))), Degrees (Math.Atan2 (dx, dz)), 0));
+			eulerAngles = new Vector3 (Wrap (Degrees (-Math.Atan2 (dy, Math.Sqrt (dx * dx + dz * dz)))), Wrap (Degrees (Math.Atan2 (dx, dz))), 0);
 		}
 
 		// Adds the angles: exact for a turn about one axis, all that this stand-in needs.

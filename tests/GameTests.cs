@@ -26,7 +26,7 @@ public class GameTests {
 	}
 
 	static GameObject Obj (string name) { return Game.objs [name]; }
-	static bool Shown (string name) { return Game.objs [name].activeSelf; }
+	static bool Shown (string name) { return Obj (name).activeSelf; }
 
 	[Fact]
 	public void BackKeySwapsExitDialogAndMenu () {
