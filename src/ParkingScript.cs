@@ -18,7 +18,6 @@ public class ParkingScript : MonoBehaviour
     {
         if (other.gameObject.name.Equals("StopPoint"))
         {
-            float BusRotY = busCOM.transform.parent.transform.eulerAngles.y;
             eneableNextStop();
             setParkingLogic();
         }
